@@ -23,6 +23,7 @@ public class control_enemy : MonoBehaviour{
 	public Vector3 postion_shift;
 	public virtual void start ( int co ){
 		cont = co;
+		c.cont = co;
 		var foejs = GameObject.FindGameObjectsWithTag("Enemy");
 		foreach (var foem in foejs){
 			Destroy(foem);
@@ -56,7 +57,7 @@ public class control_enemy : MonoBehaviour{
 			// point.
 			postion_shift = new Vector3((float)(0),(float)(0),-(150));
 		}
-		var Ran = Mathf.RoundToInt(UnityEngine.Random.Range(1,6));
+		var Ran = Mathf.RoundToInt(UnityEngine.Random.Range(1,7));
 		if((Ran == 5)){
 			GameObject.Instantiate(select,Enemy_Generator.gameObject.transform.position - postion_shift,Enemy_Generator.gameObject.transform.rotation);
 		}
