@@ -114,27 +114,18 @@ public class EnemyTests : SceneTest {
 		MakePanel();
 		c.cont = 10;
 		var turret = Turret(true);
-		Assert.Equal((6f, 0.8f), Shot(turret, "Cube (10)", 74));
-		Assert.Equal((6f, 0.8f), Shot(turret, "Cube (9)", 10));
-		Assert.Equal((8f, 0.6f), Shot(turret, "Cube (8)", 10));
-		Assert.Equal((8f, 0.6f), Shot(turret, "Cube (6)", 10));
-		Assert.Equal((0.4f, 0.4f), Shot(turret, "Cube (5)", 10));
-		Assert.Equal((0.4f, 0.4f), Shot(turret, "Cube (7)", 10));
-		Assert.Equal((0.2f, 0.2f), Shot(turret, "Cube (11)", 10));
-		Assert.Equal((0.2f, 0.2f), Shot(turret, "Cube (12)", 10));
-		Assert.Equal((1f, 1f), Shot(turret, "player", 10));
-		Assert.Contains("Handheld.Vibrate", output.ToString());
-		Assert.Contains("Animation.Play on GameController", output.ToString());
+		var rows = new[] { ("Cube (10)", 6, 0.8f), ("Cube (9)", 6, 0.8f), ("Cube (8)", 8, 0.6f), ("Cube (6)", 8, 0.6f), ("Cube (5)", 0.4f, 0.4f),
+			("Cube (7)", 0.4f, 0.4f), ("Cube (11)", 0.2f, 0.2f), ("Cube (12)", 0.2f, 0.2f), ("player", 1, 1), ("Cube (4)", 0, 1) };
+		foreach (var (name, taken, volume) in rows) Assert.Equal((taken, volume), Shot(turret, name, 74));
+		Assert.Contains("Handheld.Vibrate\nAnimation.Play on GameController", output.ToString().Replace("\r", ""));
 		Assert.Equal((0f, 0f), Shot(turret, "Cube (10)", 76));
-		Assert.Equal((0f, 1f), Shot(turret, "Cube (4)", 10));
 
-		Shot(turret, "player", 116);
+		part.transform.position = new Vector3(0, 0, 116);
 		turret.SendMessage("Rocket");
 		Assert.Equal(0, Count("rocket(Clone)"));
-		Shot(turret, "player", 114);
+		part.transform.position = new Vector3(0, 0, 114);
 		turret.SendMessage("Rocket");
-		var rocket = Engine.objects.Single(o => o.name == "rocket(Clone)");
-		Assert.Equal(2, rocket.transform.position.y, 3);
+		Assert.Equal(2, Engine.objects.Single(o => o.name == "rocket(Clone)").transform.position.y, 3);
 	}
 
 	[Fact]
@@ -142,15 +133,9 @@ public class EnemyTests : SceneTest {
 		MakePanel();
 		c.cont = 20;
 		var turret = Turret(false);
-		Assert.Equal((0.4f, 0.8f), Shot(turret, "Cube (10)", 89));
-		Assert.Equal((0.4f, 0.8f), Shot(turret, "Cube (9)", 10));
-		Assert.Equal((0.3f, 0.6f), Shot(turret, "Cube (8)", 10));
-		Assert.Equal((0.3f, 0.6f), Shot(turret, "Cube (6)", 10));
-		Assert.Equal((0.2f, 0.4f), Shot(turret, "Cube (5)", 10));
-		Assert.Equal((0.2f, 0.4f), Shot(turret, "Cube (7)", 10));
-		Assert.Equal((0.1f, 0.2f), Shot(turret, "Cube (11)", 10));
-		Assert.Equal((0.1f, 0.2f), Shot(turret, "Cube (12)", 10));
-		Assert.Equal((0.5f, 1f), Shot(turret, "Cube (4)", 10));
+		var rows = new[] { ("Cube (10)", 0.4f, 0.8f), ("Cube (9)", 0.4f, 0.8f), ("Cube (8)", 0.3f, 0.6f), ("Cube (6)", 0.3f, 0.6f),
+			("Cube (5)", 0.2f, 0.4f), ("Cube (7)", 0.2f, 0.4f), ("Cube (11)", 0.1f, 0.2f), ("Cube (12)", 0.1f, 0.2f), ("Cube (4)", 0.5f, 1) };
+		foreach (var (name, taken, volume) in rows) Assert.Equal((taken, volume), Shot(turret, name, 89));
 		Assert.Contains("Handheld.Vibrate", output.ToString());
 		Assert.Equal((0f, 0f), Shot(turret, "Cube (10)", 91));
 	}

@@ -178,9 +178,8 @@ public class PlayerTests : SceneTest {
 		var top = list.AddComponent<TopScores>();
 		top.LIST = list;
 		top.main_LIST = main;
-		var lines = new[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10" }.Select(n => list.AddComponent<Text>()).ToArray();
-		(top.ScoreEntryText1, top.ScoreEntryText2, top.ScoreEntryText3, top.ScoreEntryText4, top.ScoreEntryText5) = (lines[0], lines[1], lines[2], lines[3], lines[4]);
-		(top.ScoreEntryText6, top.ScoreEntryText7, top.ScoreEntryText8, top.ScoreEntryText9, top.ScoreEntryText10) = (lines[5], lines[6], lines[7], lines[8], lines[9]);
+		var lines = Enumerable.Range(1, 10).Select(i => list.AddComponent<Text>()).ToArray();
+		for (int i = 0; i < 10; i++) typeof(TopScores).GetField("ScoreEntryText" + (i + 1)).SetValue(top, lines[i]);
 		top.PlayerRankText = list.AddComponent<Text>();
 
 		top.LoadScores();
