@@ -35,7 +35,7 @@ public class SignUpTests : SceneTest {
 	void SignIn(string name) {
 		menu.user.text = name;
 		menu.SignIn();
-		while (!menu.WebRequest.isDone) Thread.Sleep(10);
+		SpinWait.SpinUntil(() => menu.WebRequest.isDone, 10000);
 		Engine.Run(1.1f);
 	}
 
