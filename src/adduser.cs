@@ -37,7 +37,7 @@ public class adduser : MonoBehaviour {
 	
 	public void SignIn(){
 		if(user.text != string.Empty && CheckForInternetConnection()){
-			string url = "http://scores.example/TOP.php?myt=TOP_PLAYER_desert_war&NIKNAME="+WWW.EscapeURL(user.text)+"&PASS=123";
+			string url = "http://scores.example/TOP.php?myt=TOP_PLAYER_desert_war&NIKNAME="+WWW.EscapeURL(user.text)+"&PASS="+WWW.EscapeURL(pass.text);
 			print(url);
 
 			WebRequest = new WWW (url);
@@ -59,7 +59,7 @@ public class adduser : MonoBehaviour {
 			
 			print (WebRequest.text); 
 			// Any reply containing "NOT" counts as a rejected name: the input is cleared and
-			// nikname is shown. Any other reply stores the nickname.
+			// nikname is shown. Any other reply stores the nickname, unless the request failed.
 			if(WebRequest.text.IndexOf("NOT")>-1){
 				print(WebRequest.text);
 				user.text=string.Empty;
@@ -68,7 +68,7 @@ public class adduser : MonoBehaviour {
 				user.text=string.Empty;
 				
 			}
-			else{
+			else if(WebRequest.error == null){
 				PlayerPrefs.SetString("nickname", user.text);
 				NikeName.text = PlayerPrefs.GetString("nickname");
 				

@@ -29,6 +29,7 @@ public class control_enemy : MonoBehaviour{
 			Destroy(foem);
 		}
 		plant.gameObject.SendMessage("REStart");
+		CancelInvoke();
 		Invoke("NEW",(float)(2));
 	}
 

@@ -38,6 +38,11 @@ public class EnemyTests : SceneTest {
 
 		for (int i = 0; i < 100; i++) waves.NEW();
 		Assert.All(points, point => Assert.Contains(Engine.objects, o => o.name.EndsWith("(Clone)") && o.transform.position.x == point.transform.position.x));
+
+		waves.start(4);
+		var earlier = Engine.objects.ToList();
+		Engine.Run(7);
+		Assert.Single(Engine.objects.Except(earlier));
 	}
 
 	[Fact]

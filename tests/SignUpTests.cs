@@ -32,15 +32,15 @@ public class SignUpTests : SceneTest {
 		menu.nikname.enabled = false;
 	}
 
-	void SignIn(string name) {
-		menu.user.text = name;
+	void SignIn(string name, string pass) {
+		(menu.user.text, menu.pass.text) = (name, pass);
 		menu.SignIn();
 		SpinWait.SpinUntil(() => menu.WebRequest.isDone, 10000);
 		Engine.Run(1.1f);
 	}
 
 	[Fact]
-	public void SignUpStoresANewNameAndRefusesATakenOne() {
+	public void SignUpStoresANewNameAndRefusesATakenOneWithAnotherPassword() {
 		var server = new TcpListener(IPAddress.Loopback, port);
 		server.Start();
 		Task.Run(() => ScoreServer.Serve(server));
@@ -52,16 +52,18 @@ public class SignUpTests : SceneTest {
 			Assert.Contains("not ok", output.ToString());
 			Assert.Null(menu.WebRequest);
 
-			SignIn("Alice");
+			SignIn("Alice", "secret");
 			Assert.Equal("Alice", PlayerPrefs.GetString("nickname"));
 			Assert.Equal("Alice", menu.NikeName.text);
 			Assert.True(menu.manu1.active && !menu.manu3.active);
 
 			PlayerPrefs.DeleteAll();
-			SignIn("Alice");
+			SignIn("Alice", "other");
 			Assert.Equal("", menu.user.text);
 			Assert.True(menu.nikname.enabled);
 			Assert.Equal("", PlayerPrefs.GetString("nickname"));
+			SignIn("Alice", "secret");
+			Assert.Equal("Alice", PlayerPrefs.GetString("nickname"));
 		}
 		finally {
 			server.Stop();

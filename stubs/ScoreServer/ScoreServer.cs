@@ -1,7 +1,8 @@
 // A plain stand-in for the game's score server. It listens on 127.0.0.1 at the port it is given
 // and is reached as an HTTP proxy (http_proxy=http://127.0.0.1:PORT), so the game's addresses stay
-// as they are. TOP.php registers a new NIKNAME and answers OK, or NOT for one it already has; any
-// other address (the game's connection check) gets 200.
+// as they are. TOP.php registers a new NIKNAME with its PASS and answers OK, OK again for that
+// NIKNAME with the same PASS, and NOT for it with another; any other address (the game's
+// connection check) gets 200.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +13,7 @@ using System.Threading.Tasks;
 using System.Web;
 
 public static class ScoreServer {
-	static HashSet<string> players = new HashSet<string>();
+	static Dictionary<string, string> players = new Dictionary<string, string>();
 
 	public static void Main(string[] args) {
 		var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -40,8 +41,9 @@ public static class ScoreServer {
 			var url = new Uri(request[1], UriKind.RelativeOrAbsolute);
 			string body = "200";
 			if (url.IsAbsoluteUri && url.AbsolutePath.EndsWith("/TOP.php")) {
-				var name = HttpUtility.ParseQueryString(url.Query)["NIKNAME"] ?? "";
-				lock (players) body = players.Add(name) ? "OK" : "NOT";
+				var query = HttpUtility.ParseQueryString(url.Query);
+				string name = query["NIKNAME"] ?? "", pass = query["PASS"] ?? "";
+				lock (players) body = players.TryAdd(name, pass) || players[name] == pass ? "OK" : "NOT";
 			}
 			var bytes = Encoding.UTF8.GetBytes(body);
 			var head = "HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n";

@@ -75,6 +75,7 @@ namespace UnityEngine {
 		public WWW(string url) { answer = http.GetStringAsync(url); }
 		public bool isDone { get { return answer.IsCompleted; } }
 		public string text { get { return answer.IsCompletedSuccessfully ? answer.Result : ""; } }
+		public string error { get { return answer.IsFaulted ? answer.Exception.GetBaseException().Message : null; } }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 	}
 }
