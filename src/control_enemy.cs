@@ -34,6 +34,7 @@ public class control_enemy : MonoBehaviour{
 	}
 
 	public virtual void starts (  ){
+		CancelInvoke();
 		Invoke("NEW",(float)(2));
 	}
 
