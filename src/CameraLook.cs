@@ -9,13 +9,13 @@ public class CameraLook : MonoBehaviour{
 	public UnityStandardAssets.CrossPlatformInput.Joystick joystick;
 	public float speed;
 	public Vector3 euler = Vector3.zero;
-	public float xLimit = (float)80;
-	public float yLimit = (float)80;
+	public float xLimit = 80;
+	public float yLimit = 80;
 	public virtual void Start (  ){
 		// A stored 0 is read as unset, so the default 0.5 applies, which gives 25 degrees per
 		// second.
-		if((PlayerPrefs.GetFloat("speed") == 0)){
-			PlayerPrefs.SetFloat("speed",(float)(0.5));
+		if(PlayerPrefs.GetFloat("speed") == 0){
+			PlayerPrefs.SetFloat("speed",0.5f);
 		}
 		speed = PlayerPrefs.GetFloat("speed") * 50;
 		// Angles are kept in euler rather than read back, because Unity returns them wrapped to
@@ -27,14 +27,14 @@ public class CameraLook : MonoBehaviour{
 	}
 
 	public virtual void Update (  ){
-		if((Time.timeScale == 1)){
+		if(Time.timeScale == 1){
 			var horizontal=UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Horizontal");
 			var vertical=UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Vertical");
 			euler.y = euler.y + (horizontal * speed * Time.deltaTime);
 			euler.x = euler.x - (vertical * speed * Time.deltaTime);
 			// Pitch runs from -80 to 55 degrees.
-			euler.x = Mathf.Clamp(euler.x,-(xLimit),xLimit - (25));
-			euler.y = Mathf.Clamp(euler.y,-(yLimit),yLimit);
+			euler.x = Mathf.Clamp(euler.x,-xLimit,xLimit - 25);
+			euler.y = Mathf.Clamp(euler.y,-yLimit,yLimit);
 			transform.eulerAngles = euler;
 		}
 		else {

@@ -12,8 +12,8 @@ public class ENAMY_START : MonoBehaviour {
 	/// if nothing receives it.
 	/// </summary>
 	public void OnTriggerEnter(Collider col){
-		if(col.GetComponent<Collider>().gameObject.tag=="Enemy")
-		col.GetComponent<Collider>().gameObject.SendMessage("rotatio");
+		if(col.gameObject.tag=="Enemy")
+		col.gameObject.SendMessage("rotatio");
 		print("done");
 	}
 	

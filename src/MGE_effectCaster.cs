@@ -150,12 +150,12 @@ public class MGE_effectCaster : MonoBehaviour {
 			GameObject effect;
 			if(muzzleEffectSelected==0)
 			{
-				effect=Instantiate(muzzleEffect[muzzleEffectSelected],muzzleEffectPlace.transform.position, muzzleEffectPlace.transform.rotation) as GameObject;
+				effect=Instantiate(muzzleEffect[muzzleEffectSelected],muzzleEffectPlace.transform.position, muzzleEffectPlace.transform.rotation);
 				Instantiate(impactEffect[impactEffectSelected],moveThis.transform.position, moveThis.transform.rotation);
 			}
 			else
 			{
-				 effect=Instantiate(muzzleEffect[muzzleEffectSelected],rockpelce.transform.position, rockpelce.transform.rotation) as GameObject;
+				 effect=Instantiate(muzzleEffect[muzzleEffectSelected],rockpelce.transform.position, rockpelce.transform.rotation);
 				FIRE="ire";
 			}
 			

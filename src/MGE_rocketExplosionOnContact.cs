@@ -21,7 +21,7 @@ public class MGE_rocketExplosionOnContact : MonoBehaviour {
 		if(other.gameObject.tag=="Enemy"){
 	
 			other.gameObject.SendMessage("ApplyDamage",100);
-			GameObject explosion = Instantiate(createThis,this.transform.position,this.transform.rotation) as GameObject;
+			GameObject explosion = Instantiate(createThis,this.transform.position,this.transform.rotation);
 			explosion.transform.parent = null;
 			Destroy(this.gameObject.GetComponent<Rigidbody>());
 			Destroy(this.gameObject,1);

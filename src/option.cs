@@ -15,7 +15,7 @@ public class option : MonoBehaviour{
 
 	public virtual void Update (  ){
 		// Keeps the saved speed above 0, which CameraLook would reset to 0.5.
-		if((Scrollbar.value == 0)){
+		if(Scrollbar.value == 0){
 			Scrollbar.value = 0.01f;
 		}
 		PlayerPrefs.SetFloat("speed",Scrollbar.value);

@@ -68,6 +68,7 @@ namespace UnityEngine {
 	public struct Quaternion {
 		internal N.Quaternion q;
 		internal Quaternion(N.Quaternion q) { this.q = q; }
+		public static Quaternion identity { get { return new Quaternion(N.Quaternion.Identity); } }
 		const float Deg = MathF.PI / 180;
 		public static Quaternion Euler(Vector3 e) { return new Quaternion(N.Quaternion.CreateFromYawPitchRoll(e.y * Deg, e.x * Deg, e.z * Deg)); }
 
