@@ -57,8 +57,8 @@ public class Enemy : MonoBehaviour
 	/// damage works as remaining health. Every hit reports score, but the enemy only explodes once
 	/// it reaches zero or below.
 	/// </summary>
-	public virtual void  ApplyDamage ( float  damag  ){
-		damage -= damag;
+	public virtual void  ApplyDamage ( float  amount  ){
+		damage -= amount;
 		GUL.SendMessage("score1");
 		if(damage > 0 )
 			return;

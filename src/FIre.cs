@@ -70,12 +70,12 @@ public class FIre : MonoBehaviour{
 				
 				Instantiate(Impact, transform.position, transform.rotation);
 				
-				GameObject effec = Instantiate(muzzleEffect,hit.point, Quaternion.Euler(new Vector3(270,0,0)));
+				GameObject effect = Instantiate(muzzleEffect,hit.point, Quaternion.Euler(new Vector3(270,0,0)));
 				
 				
 				// The muzzleEffect prefab must carry an AudioSource. Volume is scaled from the
 				// prefab's own value.
-				effe = effec.GetComponent<AudioSource>();
+				effe = effect.GetComponent<AudioSource>();
 				// The first matching name wins, and names must match scene objects exactly. A
 				// Player-tagged hit with no match still shows the effects but sends nothing to
 				// GUL.

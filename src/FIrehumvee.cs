@@ -55,8 +55,8 @@ public class FIrehumvee : MonoBehaviour{
 				
 			// The effect is placed at the hit object's origin, not the hit point, with no
 			// rotation.
-			GameObject effec = Instantiate(muzzleEffect, hit.collider.gameObject.transform.position , Quaternion.identity);
-			effe = effec.GetComponent<AudioSource>();
+			GameObject effect = Instantiate(muzzleEffect, hit.collider.gameObject.transform.position , Quaternion.identity);
+			effe = effect.GetComponent<AudioSource>();
 				
 				
 			// The same collider names send smaller GUL amounts than FIre does.

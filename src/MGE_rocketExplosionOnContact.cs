@@ -8,7 +8,7 @@ public class MGE_rocketExplosionOnContact : MonoBehaviour {
 	
 		// Box colliders are switched on one second after spawn, so hits only register after that
 		// delay.
-		Invoke("Rigidbodya",1);
+		Invoke("EnableColliders",1);
 	}
 
 	public void Update () {
@@ -27,13 +27,13 @@ public class MGE_rocketExplosionOnContact : MonoBehaviour {
 			Destroy(this.gameObject,1);
 		}
 	}
-	public void Rigidbodya()
+	public void EnableColliders()
 	{
 		BoxCollider[] box;
 		box=this.gameObject.GetComponents<BoxCollider>();
-		for(int ii=0;ii<box.Length;ii++)
+		for(int i=0;i<box.Length;i++)
 		{
-	  		box[ii].enabled=true;
+	  		box[i].enabled=true;
 		}
 		
 	}

@@ -24,9 +24,9 @@ public class control_enemy : MonoBehaviour{
 	public virtual void start ( int co ){
 		cont = co;
 		c.cont = co;
-		var foejs = GameObject.FindGameObjectsWithTag("Enemy");
-		foreach (var foem in foejs){
-			Destroy(foem);
+		var enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		foreach (var enemy in enemies){
+			Destroy(enemy);
 		}
 		plant.gameObject.SendMessage("REStart");
 		CancelInvoke();
