@@ -7,9 +7,6 @@ using System.Linq;
 using System.Reflection;
 using UnityStandardAssets.CrossPlatformInput;
 
-namespace Boo.Lang { class Marker { } }
-namespace UnityScript.Lang { class Marker { } }
-
 namespace UnityEngine {
 	/// <summary>The host's part: the scene's objects, frames, and the contacts physics reports.</summary>
 	public static class Engine {
